@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace HAS
+{
+    public class DebugSetButton : MonoBehaviour
+    {
+
+        public void DebugSet()
+        {
+            HAS.MainManager.Instance.DebugSetting();
+        }
+    }
+}
