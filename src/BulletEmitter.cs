@@ -2507,7 +2507,7 @@ namespace HAS
             {
                 TutorialPopTime = 0;
                 TutorialElaseTime = 0;
-                TutorialPop = false;
+                this.TutorialPop = false;
                 TutorialNo += 1;
                 GameObject TutorialPop = GameObject.Find("TutorialPopObject");
                 if (TutorialPop != null)

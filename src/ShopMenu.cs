@@ -26,6 +26,8 @@ namespace HAS
             {
                 QuickSlashText = gameObject2.GetComponent<Text>();
             }
+
+            TextSet();
         }
 
         public void TextSet()
