@@ -26,12 +26,12 @@ namespace HAS.Tests
 
         public void Dispose() => Assert.Empty(Engine.Errors);
 
-        // 名前と言語が決まっている利用者（first が true なら初回起動）
-        protected void Boot(bool first = false)
+        // name が null なら初回起動（名前も言語もまだ無い）
+        protected void Boot(string name = "REN")
         {
-            if (!first)
+            if (name != null)
             {
-                PlayerPrefs.SetString("UserName", "REN");
+                PlayerPrefs.SetString("UserName", name);
                 PlayerPrefs.SetInt("Language", 2);
             }
             SceneManager.LoadScene("Menu");
@@ -44,6 +44,15 @@ namespace HAS.Tests
             {
                 Engine.Frame();
             }
+        }
+
+        protected static void WaitUntil(Func<bool> condition, float seconds)
+        {
+            for (int i = 0; i < seconds * 60 && !condition(); i++)
+            {
+                Engine.Frame();
+            }
+            Assert.True(condition());
         }
 
         protected static GameObject Find(string name) => GameObject.Find(name);
@@ -59,9 +68,9 @@ namespace HAS.Tests
         protected static Ren Player => Find("Ren").GetComponent<Ren>();
 
         // メニューからゲーム画面へ
-        protected void StartGame(bool first = false)
+        protected void StartGame(string name = "REN")
         {
-            Boot(first);
+            Boot(name);
             Click("GameStartButton");
             Wait(2.4f);
         }
