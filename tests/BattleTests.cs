@@ -1,7 +1,6 @@
 using System.Linq;
 using HAS;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace HAS.Tests

@@ -1,4 +1,3 @@
-using System.Linq;
 using HAS;
 using UnityEngine;
 using UnityEngine.UI;
