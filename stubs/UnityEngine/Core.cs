@@ -99,7 +99,7 @@ namespace UnityEngine
 
         static IEnumerable<GameObject> Active()
         {
-            foreach (GameObject go in Engine.objects.ToArray())
+            foreach (GameObject go in Engine.objects)
             {
                 if (!go.destroyed && go.activeInHierarchy) yield return go;
             }
