@@ -16,7 +16,6 @@ while ((line = System.Console.ReadLine()) != null)
 {
     string[] word = line.Trim().Split(' ', 2);
     string arg = word.Length > 1 ? word[1].Trim() : "";
-    GameObject found = arg == "" ? null : GameObject.Find(arg);
     switch (word[0])
     {
         case "wait":
@@ -33,7 +32,7 @@ while ((line = System.Console.ReadLine()) != null)
             Engine.Release(arg);
             break;
         case "click":
-            Button button = found?.GetComponent<Button>();
+            Button button = GameObject.Find(arg)?.GetComponent<Button>();
             if (button == null || !button.interactable)
             {
                 System.Console.WriteLine("no button to click: " + arg);
@@ -41,6 +40,7 @@ while ((line = System.Console.ReadLine()) != null)
             Engine.Click(button);
             break;
         case "show":
+            GameObject found = GameObject.Find(arg);
             Text text = found?.GetComponent<Text>();
             System.Console.WriteLine(found == null ? arg + ": not found"
                 : arg + " " + found.transform.position + (text == null ? "" : " \"" + text.text.Replace("\n", "\\n") + "\""));

@@ -336,6 +336,11 @@ namespace UnityEngine
 
         static void EndFrame()
         {
+            // シーンを読み込むなら、残すもの以外も一緒に破棄する
+            if (sceneToLoad != null)
+            {
+                foreach (GameObject go in objects) if (go.transform.parent == null && !go.kept) toDestroy.Add(go);
+            }
             foreach (GameObject go in toDestroy.ToArray()) DestroyNow(go);
             toDestroy.Clear();
             objects.RemoveAll(o => o.destroyed);
@@ -345,9 +350,6 @@ namespace UnityEngine
             if (sceneToLoad == null) return;
             string name = sceneToLoad;
             sceneToLoad = null;
-            foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null && !go.kept) DestroyNow(go);
-            objects.RemoveAll(o => o.destroyed);
-            live.RemoveAll(c => c.destroyed);
             sceneWake = new List<MonoBehaviour>();
             scenes[name]();
             List<MonoBehaviour> wake = sceneWake;
