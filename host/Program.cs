@@ -32,12 +32,10 @@ while ((line = System.Console.ReadLine()) != null)
             Engine.Release(arg);
             break;
         case "click":
-            Button button = GameObject.Find(arg)?.GetComponent<Button>();
-            if (button == null || !button.interactable)
+            if (!Engine.Click(GameObject.Find(arg)?.GetComponent<Button>()))
             {
                 System.Console.WriteLine("no button to click: " + arg);
             }
-            Engine.Click(button);
             break;
         case "show":
             GameObject found = GameObject.Find(arg);

@@ -266,9 +266,12 @@ namespace UnityEngine
             Input.up.Add(key);
         }
 
-        public static void Click(Button button)
+        /// <summary>Clicks the button if it can be clicked; false if it can't.</summary>
+        public static bool Click(Button button)
         {
-            if (button != null && button.interactable && button.enabled && button.gameObject.activeInHierarchy) button.onClick.Invoke();
+            if (button == null || !button.interactable || !button.enabled || !button.gameObject.activeInHierarchy) return false;
+            button.onClick.Invoke();
+            return true;
         }
 
         public static void Reset()
