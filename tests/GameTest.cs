@@ -61,7 +61,7 @@ namespace HAS.Tests
 
         protected static Vector3 PositionOf(string name) => Find(name).transform.position;
 
-        protected static void Click(string name) => Engine.Click(Find(name).GetComponent<Button>());
+        protected static void Click(string name) => Assert.True(Engine.Click(Find(name)?.GetComponent<Button>()), "no button to click: " + name);
 
         protected static bool Playing(string sound) => Find(sound).GetComponent<AudioSource>().isPlaying;
 
