@@ -146,8 +146,7 @@ namespace UnityEngine
             {
                 string[] part = line.Split('\t', 3);
                 if (part.Length < 3) continue;
-                loaded[part[0]] = part[1] == "i" ? int.Parse(part[2], CultureInfo.InvariantCulture)
-                    : part[1] == "f" ? float.Parse(part[2], CultureInfo.InvariantCulture) : (object)part[2];
+                loaded[part[0]] = part[1] == "i" ? int.Parse(part[2], CultureInfo.InvariantCulture) : (object)part[2];
             }
             return loaded;
         }
@@ -166,7 +165,7 @@ namespace UnityEngine
             var lines = new List<string>();
             foreach (KeyValuePair<string, object> pair in Values)
             {
-                string type = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
+                string type = pair.Value is int ? "i" : "s";
                 lines.Add(pair.Key + "\t" + type + "\t" + Convert.ToString(pair.Value, CultureInfo.InvariantCulture));
             }
             File.WriteAllLines(FileName, lines);
