@@ -134,6 +134,8 @@ namespace HAS
         {
             PlayerPrefs.SetInt("MaxBulletLv", 50);
             PlayerPrefs.SetInt("SetBulletLv", 50);
+            MaxBulletLv = 50;
+            SetBulletLv = 50;
 
             RandomColorUnlock = 1;
             PlayerPrefs.SetInt("RondomColorUnlock", 1);
@@ -169,7 +171,7 @@ namespace HAS
             }
 
             //デバッグ
-            if(Input.GetKeyDown("0"))
+            if(Input.GetKeyDown("0") && RankingDisabled == 1)
             {
                 //全PlayerPrefsデータを破棄する
                 PlayerPrefs.DeleteAll();

@@ -26,9 +26,11 @@ namespace HAS
 
         public void ButtonPush()
         {
-          	if(!FirstPush)
+          	if(!FirstPush || TimeElapsed > 30)
             {
             	FirstPush=true;
+            	TimeElapsed=0;
+            	pushcount=0;
             }
           	pushcount=pushcount+1;
             if(pushcount >= 50 && TimeElapsed <=30)

@@ -141,7 +141,7 @@ namespace HAS.Tests
             Boot();
             Click("OptionButton");
             Wait(31f);
-            for (int i = 0; i < 60; i++)
+            for (int i = 0; i < 49; i++)
             {
                 Click("OptionButton");
             }
@@ -206,20 +206,24 @@ namespace HAS.Tests
         public void Debug_SetButtonUnlocksAllAndKeysWorkOnlyInNoRankingMode()
         {
             Boot();
+            Engine.Press("9");
+            Engine.Press("0");
+            Wait(0.02f);
+            Assert.Equal(1, PlayerPrefs.GetInt("MaxBulletLv", 1));
+            Assert.Equal("REN", PlayerPrefs.GetString("UserName", "Null"));
+
             Click("DebugSetButton");
             Assert.Equal(50, PlayerPrefs.GetInt("MaxBulletLv", 1));
             Assert.Equal(1, PlayerPrefs.GetInt("SpeedUpButtonEnabled", 0));
             Assert.Equal(1, PlayerPrefs.GetInt("QuickSlashButtonEnabled", 0));
             Assert.Equal(1, PlayerPrefs.GetInt("RondomColorUnlock", 0));
 
+            MainManager.RankingDisabled = 1;
+            Engine.Release("0");
             Engine.Press("0");
             Wait(0.02f);
             Assert.Equal(1, PlayerPrefs.GetInt("MaxBulletLv", 1));
-            Engine.Press("9");
-            Wait(0.02f);
-            Assert.Equal(1, PlayerPrefs.GetInt("MaxBulletLv", 1));
-
-            MainManager.RankingDisabled = 1;
+            Assert.Equal("Null", PlayerPrefs.GetString("UserName", "Null"));
             Engine.Release("9");
             Engine.Press("9");
             Wait(0.02f);
