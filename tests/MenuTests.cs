@@ -136,7 +136,7 @@ namespace HAS.Tests
         }
 
         [Fact]
-        public void Options_PushesAfterThirtySecondsDoNotSwitch()
+        public void Options_PushesAfterThirtySecondsStartANewCount()
         {
             Boot();
             Click("OptionButton");
@@ -146,6 +146,8 @@ namespace HAS.Tests
                 Click("OptionButton");
             }
             Assert.Equal(0, MainManager.RankingDisabled);
+            Click("OptionButton");
+            Assert.Equal(1, MainManager.RankingDisabled);
         }
 
         [Fact]
